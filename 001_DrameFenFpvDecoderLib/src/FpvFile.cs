@@ -150,6 +150,7 @@ namespace DrameFen.FpvDecoderLib
             {
                 this.CheckRecord(aRecord);
             }
+            preScanRunning = false;
             // The pre scan moves fIndex to the end of the file, so it has to be reset before
             // records are read again.
             this.Rewind();
@@ -167,7 +168,7 @@ namespace DrameFen.FpvDecoderLib
             return retVal;
         }
         //UTFPV:: Returns the next checksum-valid record, or null at the end of the file
-        protected List<Byte> GetNextRecord()
+        public List<Byte> GetNextRecord()
         {
             List<Byte> record = new List<Byte>();
             List<Byte> buffer = new List<Byte>();//UTFPV:: Bytes skipped before the next valid record
@@ -189,10 +190,8 @@ namespace DrameFen.FpvDecoderLib
                             {
                                 int length = fContent[fIndex + (count++)];
                                 record.Add((Byte)length);
-                                // The bound uses strict less-than, so a record ending exactly on
-                                // the last byte of the file is never accepted and falls into the
-                                // skipped bytes.
-                                if ((fIndex + count + (int)(length + 2)) < fContent.Count)
+                                // A record may end exactly on the last byte of the file.
+                                if ((fIndex + count + (int)(length + 2)) <= fContent.Count)
                                 {
                                     for (int i = 0; i < length + 2; i++)//UTFPV:: Payload + 2 byte Checksum
                                     {
@@ -201,9 +200,8 @@ namespace DrameFen.FpvDecoderLib
                                     if (this.TestChecksum(record))
                                     {
                                         // A skipped run is counted as one bad record however many
-                                        // bytes it holds, and only while the pre scan flag is set;
-                                        // nothing shown clears that flag, so later reads after
-                                        // Rewind count again.
+                                        // bytes it holds, and only during the pre scan, so later
+                                        // reads after Rewind do not count it again.
                                         if (buffer.Count > 0 && this.preScanRunning)
                                         {
                                             badRecordCnt++;
@@ -211,10 +209,8 @@ namespace DrameFen.FpvDecoderLib
                                         }
                                         buffer.Clear();
                                         fIndex += count;
-                                        // This counter grows on every read, so after the pre scan
-                                        // plus later passes it no longer equals the number of
-                                        // distinct records in the file.
-                                        numRecords++;
+                                        // Records are counted during the pre scan only.
+                                        if (this.preScanRunning) numRecords++;
                                         return record;
                                     }
                                 }
@@ -241,7 +237,7 @@ namespace DrameFen.FpvDecoderLib
                                     uint length = (UInt16)(fContent[fIndex + (count)] + fContent[fIndex + (count + 1)] * 256);
                                     record.Add(fContent[fIndex + (count++)]);
                                     record.Add(fContent[fIndex + (count++)]);
-                                    if ((fIndex + (count)) + (int)(length + 2) < fContent.Count)
+                                    if ((fIndex + (count)) + (int)(length + 2) <= fContent.Count)
                                     {
                                         for (int i = 0; i < (length + 2); i++)//UTFPV:: Payload + 2 byte Checksum
                                         {
@@ -256,7 +252,7 @@ namespace DrameFen.FpvDecoderLib
                                             }
                                             buffer.Clear();
                                             fIndex += count;
-                                            numRecords++;
+                                            if (this.preScanRunning) numRecords++;
                                             return record;
                                         }
                                     }
@@ -269,7 +265,7 @@ namespace DrameFen.FpvDecoderLib
                                 {
                                     int length = fContent[fIndex + (count)];
                                     record.Add(fContent[fIndex + (count++)]);
-                                    if ((fIndex + (count + length + 2)) < fContent.Count)
+                                    if ((fIndex + (count + length + 2)) <= fContent.Count)
                                     {
                                         for (int i = 0; i < (length + 2); i++)//UTFPV:: Payload + 2 byte Checksum
                                         {
@@ -284,7 +280,7 @@ namespace DrameFen.FpvDecoderLib
                                             }
                                             buffer.Clear();
                                             fIndex += count;
-                                            numRecords++;
+                                            if (this.preScanRunning) numRecords++;
                                             return record;
                                         }
                                     }
@@ -322,7 +318,7 @@ namespace DrameFen.FpvDecoderLib
             if (rec == null) return null;
             return new FpvRecord(rec, aggregator);
         }
-        protected Byte[] GetRecordData(List<Byte> bytes)
+        public Byte[] GetRecordData(List<Byte> bytes)
         {
             Byte[] retVal = null;
             if (bytes != null && bytes.Count > 6)
