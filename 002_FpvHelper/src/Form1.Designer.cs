@@ -309,7 +309,7 @@ namespace FpvHelper {
             this.labelErrors.Name = "labelErrors";
             this.labelErrors.Size = new System.Drawing.Size(120, 13);
             this.labelErrors.TabIndex = 1;
-            this.labelErrors.Text = "Errors: 0";
+            this.labelErrors.Text = "Errors:";
             this.toolTip1.SetToolTip(this.labelErrors, "The number of errors found within the file");
             // 
             // labelRecordCount
@@ -318,7 +318,7 @@ namespace FpvHelper {
             this.labelRecordCount.Name = "labelRecordCount";
             this.labelRecordCount.Size = new System.Drawing.Size(120, 13);
             this.labelRecordCount.TabIndex = 0;
-            this.labelRecordCount.Text = "Records: 0";
+            this.labelRecordCount.Text = "Records:";
             this.toolTip1.SetToolTip(this.labelRecordCount, "The number of valid records within the flight log file");
             // 
             // chart1
