@@ -409,7 +409,7 @@ namespace FpvHelper
                     if( rawRecord[2] == 0x10 && rawRecord[3] == 0x3a )
                     {
                         gpsDecoder.SetValues( currentFpvFile.GetRecordData(rawRecord) );
-                        if( pressureSetup && pressureValues && gpsDecoder.DecoderReady )
+                        if( pressureSetup && pressureValues && gpsDecoder.DecoderReady && gpsDecoder.NumberOfSats >= gpsDecoder.MinimumSats )
                         {
                             if (first)
                             {
@@ -787,11 +787,11 @@ namespace FpvHelper
             			   (Meters2Feet(Gps.Altitude)).ToString("0.",userCulture),
             			   (Meters2Feet(Gps.Ascent)).ToString("0.",userCulture),
             			   (Kmh2Mph(Gps.Speed)).ToString("0.00",userCulture),
-            			   (Meters2Feet(Gps.Distance)).ToString("0.",userCulture),
+            			   (Meters2Feet(Gps.Distance * 1000)).ToString("0.",userCulture),
             			   (Meters2Feet(Gps.MaxAltitude)).ToString("0.",userCulture),
             			   (Meters2Feet(Gps.MaxAscent)).ToString("0.",userCulture),
             			   (Kmh2Mph(Gps.MaxSpeed)).ToString("0.00",userCulture),
-            			   (Meters2Feet(Gps.MaxDistance)).ToString("0.",userCulture),
+            			   (Meters2Feet(Gps.MaxDistance * 1000)).ToString("0.",userCulture),
             			   Gps.MilliSeconds-msOffset, 
             			   Gps.TimeStamp.ToString("yyyy-MM-dd HH:mm:ss") + "." + ((Gps.MilliSeconds-msOffset) % 1000).ToString("000"),
             			   "",
@@ -807,11 +807,11 @@ namespace FpvHelper
             			   Gps.Altitude.ToString("0.",userCulture),
             			   Gps.Ascent.ToString("0.",userCulture),
             			   Gps.Speed.ToString("0.0",userCulture),
-            			   Gps.Distance.ToString("0.",userCulture),
+            			   (Gps.Distance * 1000).ToString("0.",userCulture),
             			   Gps.MaxAltitude.ToString("0.",userCulture),
             			   Gps.MaxAscent.ToString("0.",userCulture),
             			   Gps.MaxSpeed.ToString("0.00",userCulture),
-            			   Gps.MaxDistance.ToString("0.",userCulture),
+            			   (Gps.MaxDistance * 1000).ToString("0.",userCulture),
             			   Gps.MilliSeconds-msOffset, 
             			   Gps.TimeStamp.ToString("yyyy-MM-dd HH:mm:ss") + "." + ((Gps.MilliSeconds-msOffset) % 1000).ToString("000"),
             			   "",
@@ -844,11 +844,11 @@ namespace FpvHelper
             			   (Meters2Feet(Gps.Altitude)).ToString("0.",userCulture),
             			   (Meters2Feet(Gps.Ascent)).ToString("0.",userCulture),
             			   (Kmh2Mph(Gps.Speed)).ToString("0.00",userCulture),
-            			   (Meters2Feet(Gps.Distance)).ToString("0.",userCulture),
+            			   (Meters2Feet(Gps.Distance * 1000)).ToString("0.",userCulture),
             			   (Meters2Feet(Gps.MaxAltitude)).ToString("0.",userCulture),
             			   (Meters2Feet(Gps.MaxAscent)).ToString("0.",userCulture),
             			   (Kmh2Mph(Gps.MaxSpeed)).ToString("0.00",userCulture),
-            			   (Meters2Feet(Gps.MaxDistance)).ToString("0.",userCulture),
+            			   (Meters2Feet(Gps.MaxDistance * 1000)).ToString("0.",userCulture),
             			   Gps.MilliSeconds-msOffset, 
             			   Gps.TimeStamp.ToString("yyyy-MM-dd HH:mm:ss") + "." + ((Gps.MilliSeconds-msOffset) % 1000).ToString("000"),
             			   "",
@@ -868,11 +868,11 @@ namespace FpvHelper
             			   Gps.Altitude.ToString("0.",userCulture),
             			   Gps.Ascent.ToString("0.",userCulture),
             			   Gps.Speed.ToString("0.0",userCulture),
-            			   Gps.Distance.ToString("0.",userCulture),
+            			   (Gps.Distance * 1000).ToString("0.",userCulture),
             			   Gps.MaxAltitude.ToString("0.",userCulture),
             			   Gps.MaxAscent.ToString("0.",userCulture),
             			   Gps.MaxSpeed.ToString("0.00",userCulture),
-            			   Gps.MaxDistance.ToString("0.",userCulture),
+            			   (Gps.MaxDistance * 1000).ToString("0.",userCulture),
             			   Gps.MilliSeconds-msOffset, 
             			   Gps.TimeStamp.ToString("yyyy-MM-dd HH:mm:ss") + "." + ((Gps.MilliSeconds-msOffset) % 1000).ToString("000"),
             			   "",
