@@ -126,10 +126,12 @@ namespace FpvHelper.Tests
             return form;
         }
 
+        /// <summary>Starts the main window and loads the log through 'Load' and its open dialog.</summary>
         public static Form1 StartWithLog(List<byte> log)
         {
             Form1 form = Start();
-            Call(form, "LoadFpvFile", TestLog.Write(log));
+            AnswerFileDialog(TestLog.Write(log));
+            Click(form, "buttonLoad_Click");
             return form;
         }
 
