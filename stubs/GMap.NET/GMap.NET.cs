@@ -28,9 +28,10 @@ namespace GMap.NET
 
 namespace GMap.NET.MapProviders
 {
+    /// <summary>A provider's name, shown in the list, is its class name without "Provider".</summary>
     public abstract class GMapProvider
     {
-        public abstract string Name { get; }
+        public string Name { get { return GetType().Name.Replace("Provider", ""); } }
 
         public override string ToString()
         {
@@ -38,57 +39,19 @@ namespace GMap.NET.MapProviders
         }
     }
 
-    public class GoogleHybridMapProvider : GMapProvider
+    /// <summary>Gives each provider class its one Instance.</summary>
+    public abstract class GMapProvider<T> : GMapProvider where T : GMapProvider<T>, new()
     {
-        public static readonly GoogleHybridMapProvider Instance = new GoogleHybridMapProvider();
-        public override string Name { get { return "GoogleHybridMap"; } }
+        public static readonly T Instance = new T();
     }
 
-    public class GoogleSatelliteMapProvider : GMapProvider
-    {
-        public static readonly GoogleSatelliteMapProvider Instance = new GoogleSatelliteMapProvider();
-        public override string Name { get { return "GoogleSatelliteMap"; } }
-    }
-
-    public class GoogleMapProvider : GMapProvider
-    {
-        public static readonly GoogleMapProvider Instance = new GoogleMapProvider();
-        public override string Name { get { return "GoogleMap"; } }
-    }
-
-    public class BingMapProvider : GMapProvider
-    {
-        public static readonly BingMapProvider Instance = new BingMapProvider();
-        public override string Name { get { return "BingMap"; } }
-    }
-
-    public class BingSatelliteMapProvider : GMapProvider
-    {
-        public static readonly BingSatelliteMapProvider Instance = new BingSatelliteMapProvider();
-        public override string Name { get { return "BingSatelliteMap"; } }
-    }
-
-    public class OpenStreetMapProvider : GMapProvider
-    {
-        public static readonly OpenStreetMapProvider Instance = new OpenStreetMapProvider();
-        public override string Name { get { return "OpenStreetMap"; } }
-    }
-
-    public class OpenStreetMapQuestSatteliteProvider : GMapProvider
-    {
-        public static readonly OpenStreetMapQuestSatteliteProvider Instance = new OpenStreetMapQuestSatteliteProvider();
-        public override string Name { get { return "OpenStreetMapQuestSattelite"; } }
-    }
-
-    public class OviSatelliteMapProvider : GMapProvider
-    {
-        public static readonly OviSatelliteMapProvider Instance = new OviSatelliteMapProvider();
-        public override string Name { get { return "OviSatelliteMap"; } }
-    }
-
-    public class OviHybridMapProvider : GMapProvider
-    {
-        public static readonly OviHybridMapProvider Instance = new OviHybridMapProvider();
-        public override string Name { get { return "OviHybridMap"; } }
-    }
+    public class GoogleHybridMapProvider : GMapProvider<GoogleHybridMapProvider> { }
+    public class GoogleSatelliteMapProvider : GMapProvider<GoogleSatelliteMapProvider> { }
+    public class GoogleMapProvider : GMapProvider<GoogleMapProvider> { }
+    public class BingMapProvider : GMapProvider<BingMapProvider> { }
+    public class BingSatelliteMapProvider : GMapProvider<BingSatelliteMapProvider> { }
+    public class OpenStreetMapProvider : GMapProvider<OpenStreetMapProvider> { }
+    public class OpenStreetMapQuestSatteliteProvider : GMapProvider<OpenStreetMapQuestSatteliteProvider> { }
+    public class OviSatelliteMapProvider : GMapProvider<OviSatelliteMapProvider> { }
+    public class OviHybridMapProvider : GMapProvider<OviHybridMapProvider> { }
 }
