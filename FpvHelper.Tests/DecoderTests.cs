@@ -73,17 +73,24 @@ namespace FpvHelper.Tests
             Assert.Contains("Invalid fpv file", e.Message);
         }
 
+        // The decoders that one pass over a log feeds, new for each test.
+        readonly GpsDecoder gps = new GpsDecoder();
+        readonly CompassDecoder compass = new CompassDecoder();
+        readonly PressureSensor pressure = new PressureSensor();
+        readonly UBloxAggregator aggregator = new UBloxAggregator();
+
+        bool Dispatch(IEnumerable<byte> record)
+        {
+            return new FpvRecord(record.ToList(), aggregator).DispatchRecord(gps, compass, pressure, aggregator);
+        }
+
         [Fact]
         public void NazaRecordsDispatchFixHeadingPressureAndTemperature()
         {
-            GpsDecoder gps = new GpsDecoder();
-            CompassDecoder compass = new CompassDecoder();
-            PressureSensor pressure = new PressureSensor();
-            UBloxAggregator aggregator = new UBloxAggregator();
             FpvRecord.ResetFlags(true);
 
             byte[][] records = { TestLog.Calibration(), TestLog.Barometer(0), TestLog.Compass(0, -100), TestLog.Gps(5, 48.5, -11.25, 520, 300, 400, 9, 0) };
-            bool[] fixes = records.Select(r => new FpvRecord(r.ToList(), aggregator).DispatchRecord(gps, compass, pressure, aggregator)).ToArray();
+            bool[] fixes = records.Select(Dispatch).ToArray();
 
             Assert.Equal(new[] { false, false, false, true }, fixes);
             Assert.True(FpvRecord.DatasetComplete());
@@ -109,12 +116,7 @@ namespace FpvHelper.Tests
         [Fact]
         public void UbxFixOnlyWhenAllFourShareTheTimeOfWeek()
         {
-            GpsDecoder gps = new GpsDecoder();
-            CompassDecoder compass = new CompassDecoder();
-            PressureSensor pressure = new PressureSensor();
-            UBloxAggregator aggregator = new UBloxAggregator();
             FpvRecord.ResetFlags(true);
-            Func<List<byte>, bool> dispatch = r => new FpvRecord(r, aggregator).DispatchRecord(gps, compass, pressure, aggregator);
 
             const uint tow = 123456000;
             List<byte> llh = UbxNav(0x02, 28, tow, p =>
@@ -133,11 +135,11 @@ namespace FpvHelper.Tests
             });
             List<byte> staleVelned = UbxNav(0x12, 36, tow - 200, p => { });
 
-            Assert.False(dispatch(llh));
-            Assert.False(dispatch(status));
-            Assert.False(dispatch(sol));
-            Assert.False(dispatch(staleVelned));
-            Assert.True(dispatch(velned));
+            Assert.False(Dispatch(llh));
+            Assert.False(Dispatch(status));
+            Assert.False(Dispatch(sol));
+            Assert.False(Dispatch(staleVelned));
+            Assert.True(Dispatch(velned));
 
             Assert.Equal(48.137, gps.Latitude, 6);
             Assert.Equal(11.575, gps.Longitude, 6);
