@@ -39,7 +39,7 @@ namespace FpvHelper.Tests
         }
 
         [Fact]
-        public void CountsStayTheSameAfterAnotherPass()
+        public void CountsStayTheSameAfterAnotherPassAndStartAgainWithTheNextFile()
         {
             List<byte> log = TestLog.Flight(3);
             log.InsertRange(35, new byte[] { 0x55, 0xAA, 0x10, 0x13, 0x37 });
@@ -56,6 +56,11 @@ namespace FpvHelper.Tests
             }
             Assert.Equal(10, file.ValidRecordCount);
             Assert.Equal(1, file.BadRecordCount);
+
+            file.ReadFile(TestLog.Write(TestLog.Header.Concat(TestLog.Gps(0, 48, 11, 500, 0, 0, 9, 0))));
+            Assert.Equal(1, file.ValidRecordCount);
+            Assert.Equal(0, file.BadRecordCount);
+            Assert.False(file.HasCompass || file.HasBarometer);
         }
 
         [Fact]

@@ -101,6 +101,8 @@ namespace DrameFen.FpvDecoderLib
             fContent = null;
             badRecords = new List<byte[]>();
             badRecordCnt = 0;
+            numRecords = 0;
+            hasGprs = hasCompass = hasBarometer1 = hasBarometer2 = false;
             fIndex = 0;
             preScanRunning = true;
         }
@@ -133,9 +135,10 @@ namespace DrameFen.FpvDecoderLib
             catch
             {
                 if (fplStream != null) fplStream.Close();
+                buffer.Clear();
             }
             // Seven header bytes plus at least four data bytes are required; a file that could not
-            // be opened or read leaves the buffer short and ends here.
+            // be opened or read to its end leaves the buffer empty and ends here.
             if (buffer.Count < 11) throw new Exception("FPV-ERROR: Invalid fpv file contents!");
 
             fIndex = 7;
