@@ -622,10 +622,9 @@ namespace FpvHelper
 
                             gpsPositions.Add(new PointLatLng(gpsDecoder.Latitude, gpsDecoder.Longitude));
 
-				// MilliSeconds is an unsigned integer, so dividing by the integer 1000 drops the
-				// fraction before the value becomes a double. For example, 2500 ms gives 2, not
-				// 2.5, and every point in one whole second shares the same X value.
-				double seconds = gpsDecoder.MilliSeconds / 1000;
+				// MilliSeconds is an unsigned integer, so it is divided by 1000.0 to keep the
+				// fraction. For example, 2500 ms gives 2.5.
+				double seconds = gpsDecoder.MilliSeconds / 1000.0;
 
                             if (FpvHelper.Properties.Settings.Default.UnitsImperial)
                             {
@@ -695,7 +694,8 @@ namespace FpvHelper
 
             // The map is centred on the middle of the bounding box of the accepted fixes. For
             // example, latitudes 10 to 12 give a centre of 11. If no fix was accepted, the bounds
-            // are still at double.MaxValue and double.MinValue.
+            // are still at double.MaxValue and double.MinValue, so the position is left as it is.
+            if( gpsPositions.Count > 0 )
             this.gMapControl1.Position = new PointLatLng( ((latMax-latMin)/2) + latMin, ((lonMax-lonMin)/2) + lonMin );
             // This zooms to fit the route. It runs after the position is set above, so the final
             // view comes from the route's extent.
@@ -996,11 +996,12 @@ namespace FpvHelper
 
 	private void MapCopyToFile(string filename)
         {
-            Image img1 = gMapControl1.ToImage();
-
-            // Image.Save with only a name uses PNG encoding whatever the extension, so picking
-            // .jpg or .bmp still writes PNG data.
-            img1.Save(filename);
+            using (Image img1 = gMapControl1.ToImage())
+            {
+            // The extension picks the encoding; any other extension gets PNG.
+            string ext = Path.GetExtension(filename).ToLowerInvariant();
+            img1.Save(filename, ext == ".jpg" ? System.Drawing.Imaging.ImageFormat.Jpeg : ext == ".bmp" ? System.Drawing.Imaging.ImageFormat.Bmp : System.Drawing.Imaging.ImageFormat.Png);
+            }
         }
 
         private void gMapControl2_Load(object sender, EventArgs e)
